@@ -13,8 +13,6 @@ namespace WhichSize
         {
             InitializeComponent();
 
-            // The first page is created directly, without a navigation wrapper, so the
-            // NavigationPage style has no effect here.
             MainPage = new MainPage();
         }
 

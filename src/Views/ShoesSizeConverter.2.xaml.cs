@@ -1,4 +1,3 @@
-using Plugin.Screenshot;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using WhichSize.Resx;
