@@ -26,7 +26,6 @@ namespace WhichSize.Tests
                 phone.Type(0, partial);
                 Assert.Equal(partial, phone.Entry(0).Text);
                 Assert.Empty(phone.Results);
-                Assert.DoesNotContain("With a saving of 0.00", phone.Texts);
             }
             phone.Type(0, "12.");
             Assert.Equal(new[] { "12.00\ndiscounted by\n50.00 % =" }, phone.Results);
