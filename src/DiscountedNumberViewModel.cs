@@ -115,7 +115,8 @@ namespace WhichSize
             // as zero here.
             if (StartNumEntry == "" || StartNumEntry == null || 
                 StartNumEntry == "-" || StartNumEntry == "," ||
-                StartNumEntry == "-," || StartNumEntry == "." || StartNumEntry == "-.")
+                StartNumEntry == "-," || StartNumEntry == "." || StartNumEntry == "-." ||
+                StartNumEntry == "+" || StartNumEntry == "+," || StartNumEntry == "+.")
             {
                 _startNumDouble = 0;
             }
@@ -125,7 +126,8 @@ namespace WhichSize
             }
             if (DiscountEntry == "" || DiscountEntry == null ||
                 DiscountEntry == "-" || DiscountEntry == "," || DiscountEntry == "-," ||
-                DiscountEntry == "." || DiscountEntry == "-.")
+                DiscountEntry == "." || DiscountEntry == "-." || DiscountEntry == "+" ||
+                DiscountEntry == "+," || DiscountEntry == "+.")
             {
                 _discountDouble = 0;
             }
@@ -137,10 +139,12 @@ namespace WhichSize
             if (_startNumEntry != "" && _startNumEntry != null &&
                     _startNumEntry != "-" && _startNumEntry != "," &&
                     _startNumEntry != "-," && _startNumEntry != "." &&
-                    _startNumEntry != "-." && _discountEntry != "" &&
+                    _startNumEntry != "-." && _startNumEntry != "+" &&
+                    _startNumEntry != "+," && _startNumEntry != "+." && _discountEntry != "" &&
                     _discountEntry != null && _discountEntry != "-" &&
                     _discountEntry != "," && _discountEntry != "-," &&
-                    _discountEntry != "." && _discountEntry != "-.")
+                    _discountEntry != "." && _discountEntry != "-." && _discountEntry != "+" &&
+                    _discountEntry != "+," && _discountEntry != "+.")
             {
                 ResumeLabel = (Convert.ToDouble(_startNumEntry).ToString("N") + "\n" + 
                     AppResources.Discounted + "\n" + 

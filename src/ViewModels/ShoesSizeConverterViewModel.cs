@@ -121,7 +121,7 @@ namespace WhichSize.ViewModels
             new Conversion("15.2","6","8½","7½","24½","7½","15","150","15","150"),
             new Conversion("15.6","6⅛","9","8","25","8","15.5","-","-","-"),
             new Conversion("15.9","6¼","9½","8½","26","8½","16","155","16","155"),
-            new Conversion("16.5","6½","10","9","27","9","16.5","23","-","-"),
+            new Conversion("16.5","6½","10","9","27","9","16.5","-","-","-"),
             new Conversion("16.8","6⅝","10½","9½","27½","9½","17","160","17","160"),
             new Conversion("17.1","6¾","11","10","28","10","17","165","17.5","165"),
             new Conversion("17.8","7","11½","10½","29","10½","18","170","18","170"),
@@ -185,8 +185,8 @@ namespace WhichSize.ViewModels
 
         void FillSizeList()
         {
-            // Stays null until a group is chosen. SelectPerson sets the country index before it
-            // assigns the list, so this guard skips that first call, and SelectPerson calls this
+            // Null until a group is chosen, and while SelectPerson sets the country index before it
+            // assigns the group's list, so this guard skips that call, and SelectPerson calls this
             // method again afterward.
             if (_activePersonList != null)
             {
@@ -227,7 +227,8 @@ namespace WhichSize.ViewModels
 
                 }
                 // A saved index can point past the end of a shorter list. For example, index 20
-                // from the 21-row women list is beyond the 16-row men list, so it falls back to 0.
+                // from the women's Euro list is beyond their 11-entry Mexico list, so it falls
+                // back to 0.
                 var savedSizeIndex = Preferences.Get(_menwomenkid + "size", 0);
                 // Setting this property runs FindResults, so every rebuild of the list also
                 // recomputes and copies results.
@@ -554,9 +555,10 @@ namespace WhichSize.ViewModels
                     return x =>
                     {
                         _menwomenkid = x;
-                        // This runs before _activePersonList is switched, so FillSizeList inside
-                        // the setter still uses the previous group's table. The explicit
-                        // FillSizeList call at the end corrects it.
+                        // Cleared so that FillSizeList inside the setter skips, rather than fit this
+                        // group's saved size to the previous group's table and save the fallback.
+                        // The explicit FillSizeList call at the end fills the list.
+                        _activePersonList = null;
                         CountrySelectedIndex = Preferences.Get(_menwomenkid + "country", 0);
                         switch (x)
                         {

@@ -20,8 +20,10 @@ namespace WhichSize.Tests
         public void PartialInputIsTakenAsTyped()
         {
             var phone = AppDriver.Open("discounted.png");
+            phone.Type(1, "+");
+            Assert.Equal("+", phone.Entry(1).Text);
             phone.Type(1, "50");
-            foreach (var partial in new[] { "-", "." })
+            foreach (var partial in new[] { "-", ".", "+" })
             {
                 phone.Type(0, partial);
                 Assert.Equal(partial, phone.Entry(0).Text);

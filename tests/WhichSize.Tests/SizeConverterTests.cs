@@ -38,12 +38,19 @@ namespace WhichSize.Tests
         public void ShoesTakeTheFirstSizeWhenTheSavedOneIsPastTheEndOfAShorterList()
         {
             var phone = AppDriver.Open("shoes.png");
+            phone.Tap("woman.png");
+            phone.Pick(0, "Euro");
+            phone.Pick(1, "47½");
             phone.Tap("man.png");
             phone.Pick(0, "Euro");
             phone.Pick(1, "48½");
             phone.Pick(0, "Mexico");
             Assert.Equal(new[] { "Mexico", "4.5" }, phone.Picked);
             Assert.Equal("cm / inches\n24.5 / 9⅝", phone.Results[0]);
+
+            // A size past the end of the men's list stays the women's.
+            phone.Tap("woman.png");
+            Assert.Equal(new[] { "Euro", "47½" }, phone.Picked);
         }
 
         [Fact]
