@@ -15,7 +15,7 @@ namespace WhichSize
     /// </summary>
     class DiscountedNumberViewModel : INotifyPropertyChanged
     {       
-        Utilities u = new Utilities();
+        Utilities utilities = new Utilities();
         string _resumeLabel;
 
         public string ResumeLabel
@@ -40,8 +40,6 @@ namespace WhichSize
             }
         }
 
-        decimal temp = 0;
-
         string _startNumEntry;
 
         public string StartNumEntry
@@ -52,9 +50,9 @@ namespace WhichSize
                 // Appending "0" lets partial input such as "-", "." or "12." parse while typing;
                 // text that still fails leaves the stored value unchanged, yet listeners are
                 // notified so the field shows the previous value.
-                if (decimal.TryParse(u.DecimalSeparatorCheck(value + "0"), out temp))
+                if (decimal.TryParse(utilities.DecimalSeparatorCheck(value + "0"), out _))
                 {
-                    _startNumEntry = (u.DecimalSeparatorCheck(value));
+                    _startNumEntry = (utilities.DecimalSeparatorCheck(value));
                 }
                 
                 OnPropertyChanged();
@@ -69,9 +67,9 @@ namespace WhichSize
             get => _discountEntry;
             set
             {
-                if (decimal.TryParse(u.DecimalSeparatorCheck(value + "0"), out temp))
+                if (decimal.TryParse(utilities.DecimalSeparatorCheck(value + "0"), out _))
                 {
-                    _discountEntry = (u.DecimalSeparatorCheck(value));
+                    _discountEntry = (utilities.DecimalSeparatorCheck(value));
                 }
                 
                 OnPropertyChanged();
@@ -106,7 +104,7 @@ namespace WhichSize
 
         double _startNumDouble;
         double _discountDouble;
-        double _scResDouble;
+        double _resultDouble;
 
         private void CalculateResult()
         {
@@ -157,7 +155,7 @@ namespace WhichSize
                 ResultLabelVisible = false; 
             }
             // Example: 200 with 15 gives 200 * (1 - 0.15) = 170, a saving of 30.
-            _scResDouble = _startNumDouble * (1 - (_discountDouble / 100));
+            _resultDouble = _startNumDouble * (1 - (_discountDouble / 100));
             // A zero price or zero discount clears both result labels rather than showing an
             // unchanged price.
             if (_startNumDouble == 0 || _discountDouble == 0)
@@ -167,8 +165,8 @@ namespace WhichSize
             }
             else
             {
-                ResultLabel = _scResDouble.ToString("N");
-                ResultSavingLabel = (AppResources.WithASavingOf + " " + (_startNumDouble - _scResDouble).ToString("N"));
+                ResultLabel = _resultDouble.ToString("N");
+                ResultSavingLabel = (AppResources.WithASavingOf + " " + (_startNumDouble - _resultDouble).ToString("N"));
             }
             // Runs on every recalculation, including resets, so an empty result also overwrites
             // the clipboard; the returned task is not awaited.

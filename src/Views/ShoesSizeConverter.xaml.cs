@@ -22,7 +22,6 @@ namespace WhichSize.Views
 
         private void ImageButton_Clicked(object sender, EventArgs e)
         {
-            var ui = (ImageButton)sender;
         }
     }
 }
