@@ -106,15 +106,21 @@ namespace WhichSize
         double _discountDouble;
         double _resultDouble;
 
+        /// <summary>
+        /// Empty text, or a sign and decimal mark with no digit yet, such as "-", "+." or ",".
+        /// </summary>
+        static bool IsPartialInput(string entry)
+        {
+            return entry == null || entry == "" || entry == "-" || entry == "," || entry == "-," ||
+                entry == "." || entry == "-." || entry == "+" || entry == "+," || entry == "+.";
+        }
+
         private void CalculateResult()
         {
 
-            // These partial forms pass the setter's check but cannot be converted, so they count
-            // as zero here.
-            if (StartNumEntry == "" || StartNumEntry == null || 
-                StartNumEntry == "-" || StartNumEntry == "," ||
-                StartNumEntry == "-," || StartNumEntry == "." || StartNumEntry == "-." ||
-                StartNumEntry == "+" || StartNumEntry == "+," || StartNumEntry == "+.")
+            // Partial forms pass the setter's check but cannot be converted, so they count as
+            // zero here.
+            if (IsPartialInput(StartNumEntry))
             {
                 _startNumDouble = 0;
             }
@@ -122,10 +128,7 @@ namespace WhichSize
             {
                 _startNumDouble = Convert.ToDouble(StartNumEntry);
             }
-            if (DiscountEntry == "" || DiscountEntry == null ||
-                DiscountEntry == "-" || DiscountEntry == "," || DiscountEntry == "-," ||
-                DiscountEntry == "." || DiscountEntry == "-." || DiscountEntry == "+" ||
-                DiscountEntry == "+," || DiscountEntry == "+.")
+            if (IsPartialInput(DiscountEntry))
             {
                 _discountDouble = 0;
             }
@@ -134,15 +137,7 @@ namespace WhichSize
                 _discountDouble = Convert.ToDouble(DiscountEntry);
             }
             // The summary needs both fields to hold a number, unlike the zero fallback above.
-            if (_startNumEntry != "" && _startNumEntry != null &&
-                    _startNumEntry != "-" && _startNumEntry != "," &&
-                    _startNumEntry != "-," && _startNumEntry != "." &&
-                    _startNumEntry != "-." && _startNumEntry != "+" &&
-                    _startNumEntry != "+," && _startNumEntry != "+." && _discountEntry != "" &&
-                    _discountEntry != null && _discountEntry != "-" &&
-                    _discountEntry != "," && _discountEntry != "-," &&
-                    _discountEntry != "." && _discountEntry != "-." && _discountEntry != "+" &&
-                    _discountEntry != "+," && _discountEntry != "+.")
+            if (!IsPartialInput(_startNumEntry) && !IsPartialInput(_discountEntry))
             {
                 ResumeLabel = (Convert.ToDouble(_startNumEntry).ToString("N") + "\n" + 
                     AppResources.Discounted + "\n" + 
